@@ -139,7 +139,7 @@ public class BallHpManagement : MonoBehaviour {
 
         // Freezes physics while the death animation plays.
         rigidbody2D.isKinematic = true;
-        PlayerPrefs.SetFloat("deathNumber", PlayerPrefs.GetFloat("deathNumber") + 1);
+        PlayerPrefs.SetInt("deathNumber", PlayerPrefs.GetInt("deathNumber") + 1);
 
         if (PlayerPrefs.GetFloat("HighScore") > 0)
         {

@@ -29,6 +29,7 @@ public class startMenuState : State {
 		googleAnalytics.DispatchHits();
 
 		NetworkInterface.instance.CheckConnectionIfNeeded();
+		OpenIABInterface.instance.Init();
 
 		stateScreen.SetActive(true);
 		UIState.gameObject.SetActive(true);

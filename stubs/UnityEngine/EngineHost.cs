@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Threading;
 
 namespace UnityEngine
 {
@@ -60,10 +61,17 @@ namespace UnityEngine
 		/// <summary>Runs an answer of a service on the next frame, as a callback from outside the game would arrive.</summary>
 		internal static void later(Action answer) { nextFrame.Add(answer); }
 
-		/// <summary>Real time passes, frame by frame at Application.targetFrameRate.</summary>
+		/// <summary>
+		/// Real time passes, frame by frame at Application.targetFrameRate. Frames run at once, but
+		/// keep pace with the clock while a WWW request is in flight.
+		/// </summary>
 		public static void wait(float seconds)
 		{
-			for (float t = 0; t < seconds - 1e-4f && !quit; t += Time.unscaledDeltaTime) frame();
+			for (float t = 0; t < seconds - 1e-4f && !quit; t += Time.unscaledDeltaTime)
+			{
+				if (routines.Exists(r => r.body.Current is WWW www && !www.isDone)) Thread.Sleep((int)(Time.unscaledDeltaTime * 1000));
+				frame();
+			}
 		}
 
 		/// <summary>One frame. The first one loads the scene: PlayerPrefs, then Awake and OnEnable for each active script in the order added.</summary>

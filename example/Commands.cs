@@ -1,0 +1,160 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// The engine's part at run time: touches, swipes, contacts, the back key and time, from typed
+/// commands, and one line of what the game shows.
+/// </summary>
+public partial class GameScene
+{
+	/// <summary>Runs one command; returns an error, or "" when it ran.</summary>
+	public string run(string command)
+	{
+		string[] words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0) return "";
+		float[] numbers = new float[words.Length - 1];
+		bool numeric = true;
+		for (int i = 1; i < words.Length; i++)
+			numeric &= float.TryParse(words[i], NumberStyles.Float, CultureInfo.InvariantCulture, out numbers[i - 1]);
+		switch (words[0])
+		{
+			case "tap": return words.Length == 2 ? tap(words[1]) : "usage: tap NAME";
+			case "hit": return words.Length == 2 ? hit(words[1]) : "usage: hit NAME";
+			case "swipe": return words.Length == 5 && numeric ? swipe(numbers) : "usage: swipe X1 Y1 X2 Y2";
+			case "wait":
+				if (words.Length != 2 || !numeric || numbers[0] < 0) return "usage: wait SECONDS";
+				EngineHost.wait(numbers[0]);
+				return "";
+			case "key":
+				if (words.Length != 2 || words[1] != "escape") return "usage: key escape";
+				Input.keysHeld.Add(KeyCode.Escape);
+				EngineHost.frame();
+				Input.keysHeld.Remove(KeyCode.Escape);
+				return "";
+			default: return "unknown command " + words[0] + " (tap, hit, swipe, wait, key, quit)";
+		}
+	}
+
+	/// <summary>A touch pressed and released on the object: its bound method, or its pointer handlers.</summary>
+	string tap(string name)
+	{
+		GameObject target = GameObject.Find(name);
+		if (target == null) return "nothing named " + name + " is shown";
+		Collider2D touchCollider = target.GetComponent<Collider2D>();
+		if (touchCollider != null && !touchCollider.enabled) return name + " takes no touches now";
+		if (buttons.TryGetValue(target, out Action press))
+		{
+			press();
+			EngineHost.frame();
+			return "";
+		}
+		IPointerDownHandler down = target.GetComponent<IPointerDownHandler>();
+		IPointerUpHandler up = target.GetComponent<IPointerUpHandler>();
+		if (down == null && up == null) return name + " is not a button";
+		PointerEventData touch = new PointerEventData { position = StateManager.instance.currentState.stateCamera.WorldToScreenPoint(target.transform.position) };
+		Input.mousePosition = touch.position;
+		if (down != null) down.OnPointerDown(touch);
+		EngineHost.frame();
+		if (up != null) up.OnPointerUp(touch);
+		EngineHost.frame();
+		return "";
+	}
+
+	/// <summary>A touch on the game view at screen point 1, dragged over five frames to point 2, then released.</summary>
+	string swipe(float[] p)
+	{
+		Camera view = StateManager.instance.currentState.stateCamera;
+		SwipeGesture gesture = view.GetComponent<SwipeGesture>();
+		if (gesture == null || !gesture.gameObject.activeInHierarchy) return "no game view on this screen";
+		PointerEventData touch = new PointerEventData { position = new Vector2(p[0], p[1]) };
+		Input.mousePosition = touch.position;
+		gesture.OnPointerDown(touch);
+		EngineHost.frame();
+		for (int i = 1; i <= 5; i++)
+		{
+			Input.mousePosition = new Vector3(p[0] + (p[2] - p[0]) * i / 5, p[1] + (p[3] - p[1]) * i / 5, 0);
+			EngineHost.frame();
+		}
+		touch.position = Input.mousePosition;
+		gesture.OnPointerUp(touch);
+		EngineHost.frame();
+		return "";
+	}
+
+	/// <summary>
+	/// The ball touches the object: trigger messages for its trigger colliders, collision messages
+	/// and a bounce for its solid ones, to both sides; the contact ends on the next frame.
+	/// </summary>
+	string hit(string name)
+	{
+		GameObject ball = CharacterManager.instance.inGameCurrentBallInstance;
+		if (ball == null || !ball.activeInHierarchy) return "no ball in play";
+		GameObject target = GameObject.Find(name) ?? GameObject.Find(name + "(Clone)");
+		if (target == null) return "nothing named " + name + " is shown";
+		Collider2D ballCollider = ball.GetComponent<Collider2D>();
+		List<Collider2D> touched = new List<Collider2D>();
+		foreach (Collider2D c in target.GetComponentsInChildren<Collider2D>())
+		{
+			if (!c.enabled) continue;
+			touched.Add(c);
+			if (c.isTrigger)
+			{
+				c.gameObject.SendMessage("OnTriggerEnter2D", ballCollider);
+				ball.SendMessage("OnTriggerEnter2D", c);
+				continue;
+			}
+			c.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = ball, rigidbody = ball.rigidbody2D });
+			ball.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = c.gameObject, rigidbody = c.rigidbody2D });
+			bounce(ball, c);
+		}
+		if (touched.Count == 0) return name + " has no collider on";
+		EngineHost.frame();
+		foreach (Collider2D c in touched)
+		{
+			if (c == null || !c.gameObject.activeInHierarchy) continue;
+			if (c.isTrigger)
+			{
+				c.gameObject.SendMessage("OnTriggerExit2D", ballCollider);
+				ball.SendMessage("OnTriggerExit2D", c);
+				continue;
+			}
+			c.gameObject.SendMessage("OnCollisionExit2D", new Collision2D { gameObject = ball, rigidbody = ball.rigidbody2D });
+			ball.SendMessage("OnCollisionExit2D", new Collision2D { gameObject = c.gameObject, rigidbody = c.rigidbody2D });
+		}
+		EngineHost.frame();
+		return "";
+	}
+
+	/// <summary>Sends the ball away from the side of the collider it is on: its box's size decides which side.</summary>
+	static void bounce(GameObject ball, Collider2D c)
+	{
+		Vector3 offset = ball.transform.position - c.transform.position;
+		Vector2 half = c is BoxCollider2D box ? box.size / 2 : new Vector2(0.5f, 0.5f);
+		Vector2 velocity = ball.rigidbody2D.velocity;
+		if (Mathf.Abs(offset.x / half.x) > Mathf.Abs(offset.y / half.y)) velocity.x = Mathf.Sign(offset.x) * Mathf.Abs(velocity.x);
+		else velocity.y = Mathf.Sign(offset.y) * Mathf.Abs(velocity.y);
+		ball.rigidbody2D.velocity = velocity;
+	}
+
+	/// <summary>One line of what the game shows.</summary>
+	public string status()
+	{
+		Helmet helmet = HelmetManager.instance.currentHelmet;
+		GameObject ball = CharacterManager.instance.inGameCurrentBallInstance;
+		string ballText = "ball=-";
+		if (ball != null && ball.activeInHierarchy)
+			ballText = "hp=" + ball.GetComponent<BallHpManagement>().hp + " ball=" + ball.transform.position + " v=" + ball.rigidbody2D.velocity;
+		string line = string.Format(CultureInfo.InvariantCulture,
+			"state={0} score={1:0.0} high={2:0.0} run={3} bank={4} platforms={5} helmet={6} L{7}/{8} world={9} {10} timeScale={11:0.00} net={12} version={13}",
+			StateManager.instance.currentState.stateName, ScoreManager.instance.getScore(), ScoreManager.instance.getHighScore(),
+			MoneyManager.instance.runMoney, MoneyManager.instance.bankMoney, PlatformsManager.instance.platformsLeft,
+			helmet.helmetName, helmet.level, helmet.inGameLevel, WorldManager.instance.actualCurrentWorldNumber, ballText, Time.timeScale,
+			NetworkInterface.status, OpenIABInterface.status);
+		if (AudioSource.played.Count > 0) line += " sounds=" + string.Join(",", AudioSource.played);
+		AudioSource.played.Clear();
+		return line;
+	}
+}
