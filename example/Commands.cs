@@ -85,8 +85,8 @@ public partial class GameScene
 	}
 
 	/// <summary>
-	/// The ball touches the object: trigger messages for its trigger colliders, collision messages
-	/// and a bounce for its solid ones, to both sides; the contact ends on the next frame.
+	/// The ball touches the object: trigger messages for its trigger colliders, then collision
+	/// messages and a bounce for its solid ones, to both sides; the contact ends a frame later.
 	/// </summary>
 	string hit(string name)
 	{
@@ -94,38 +94,31 @@ public partial class GameScene
 		if (ball == null || !ball.activeInHierarchy) return "no ball in play";
 		GameObject target = GameObject.Find(name) ?? GameObject.Find(name + "(Clone)");
 		if (target == null) return "nothing named " + name + " is shown";
-		Collider2D ballCollider = ball.GetComponent<Collider2D>();
-		List<Collider2D> touched = new List<Collider2D>();
-		foreach (Collider2D c in target.GetComponentsInChildren<Collider2D>())
-		{
-			if (!c.enabled) continue;
-			touched.Add(c);
-			if (c.isTrigger)
-			{
-				c.gameObject.SendMessage("OnTriggerEnter2D", ballCollider);
-				ball.SendMessage("OnTriggerEnter2D", c);
-				continue;
-			}
-			c.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = ball, rigidbody = ball.rigidbody2D });
-			ball.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = c.gameObject, rigidbody = c.rigidbody2D });
-			bounce(ball, c);
-		}
+		List<Collider2D> touched = new List<Collider2D>(Array.FindAll(target.GetComponentsInChildren<Collider2D>(), c => c.enabled));
 		if (touched.Count == 0) return name + " has no collider on";
+		touched.Sort((a, b) => b.isTrigger.CompareTo(a.isTrigger));
+		contact(ball, touched, "Enter2D");
 		EngineHost.frame();
-		foreach (Collider2D c in touched)
-		{
-			if (c == null || !c.gameObject.activeInHierarchy) continue;
-			if (c.isTrigger)
-			{
-				c.gameObject.SendMessage("OnTriggerExit2D", ballCollider);
-				ball.SendMessage("OnTriggerExit2D", c);
-				continue;
-			}
-			c.gameObject.SendMessage("OnCollisionExit2D", new Collision2D { gameObject = ball, rigidbody = ball.rigidbody2D });
-			ball.SendMessage("OnCollisionExit2D", new Collision2D { gameObject = c.gameObject, rigidbody = c.rigidbody2D });
-		}
+		contact(ball, touched, "Exit2D");
 		EngineHost.frame();
 		return "";
+	}
+
+	static void contact(GameObject ball, List<Collider2D> colliders, string phase)
+	{
+		foreach (Collider2D c in colliders)
+		{
+			if (c == null || !c.gameObject.activeInHierarchy || !ball.activeInHierarchy) continue;
+			if (c.isTrigger)
+			{
+				c.gameObject.SendMessage("OnTrigger" + phase, ball.GetComponent<Collider2D>());
+				ball.SendMessage("OnTrigger" + phase, c);
+				continue;
+			}
+			c.gameObject.SendMessage("OnCollision" + phase, new Collision2D { gameObject = ball, rigidbody = ball.rigidbody2D });
+			ball.SendMessage("OnCollision" + phase, new Collision2D { gameObject = c.gameObject, rigidbody = c.rigidbody2D });
+			if (phase == "Enter2D") bounce(ball, c);
+		}
 	}
 
 	/// <summary>Sends the ball away from the side of the collider it is on: its box's size decides which side.</summary>

@@ -319,18 +319,18 @@ public partial class GameScene
 		item.moneyIncrease = 15;
 		item.sprites = new List<Sprite>(sprites("totem", 3));
 
-		GameObject danger = make("Danger", level, 45, -7);
+		GameObject danger = make("Danger", level, 45, -8.5f);
 		danger.tag = "Danger";
-		collider<BoxCollider2D>(danger, false, 2, 1);
+		collider<BoxCollider2D>(danger, false, 200, 1);
 		GameObject oneShot = make("DangerOneShot", level, 50, -8);
 		oneShot.tag = "DangerOneShot";
 		collider<BoxCollider2D>(oneShot, true, 4, 1);
-		GameObject water = make("Water", level, 55, -8);
+		GameObject water = make("Water", level, 55, -8.5f);
 		water.tag = "Water";
-		collider<BoxCollider2D>(water, false, 6, 2);
+		collider<BoxCollider2D>(water, false, 200, 1);
 
-		GameObject dash = make("DashPlatform", level, 25, -5);
-		collider<BoxCollider2D>(dash, false, 4, 1);
+		GameObject dash = make("DashPlatform", level, 25, -8.5f);
+		collider<BoxCollider2D>(dash, false, 200, 1);
 		add<Platform>(dash);
 		PlatformDash dashScript = add<PlatformDash>(dash);
 		dashScript.dashPowerX = 300;
