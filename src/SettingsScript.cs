@@ -11,5 +11,9 @@ public class SettingsScript : MonoBehaviour {
 	public void hideSettings()
 	{
 		StateManager.instance.nextState("InGame");
+		// As replay does, the new run starts with the camera and platforms reset; the camera reset
+		// must follow nextState so it reaches the in-game camera.
+		StateManager.instance.currentState.stateCamera.GetComponent<CameraScript>().reset();
+		PlatformsManager.instance.reset();
 	}
 }

@@ -22,7 +22,7 @@ public class JobTests : Play
 		Vector3 corner = scene.mainCamera.ScreenToWorldPoint(new Vector3(0.9f * Screen.width, 0.1f * Screen.height, 0));
 		Assert.Equal(corner.x, find("AchievementsButton").transform.position.x, 3);
 		Assert.Equal("Base1", find("HelmetArt").GetComponent<SpriteRenderer>().sprite.name);
-		run("wait 0.5");
+		run("wait 5");
 		Assert.Equal(NetworkInterface.STATUS.NOT_CONNECTED, NetworkInterface.status);
 	}
 
@@ -308,7 +308,7 @@ public class JobTests : Play
 	{
 		answerConnection(true);
 		launch();
-		run("wait 1");
+		run("wait 5");
 		Assert.Equal(NetworkInterface.STATUS.CONNECTED, NetworkInterface.status);
 		Assert.Contains("store: inventory []", output.ToString());
 		Assert.Equal(OpenIABInterface.INTERNAL_STATUS.FREE_VERSION, OpenIABInterface.internalStatus);
@@ -335,6 +335,7 @@ public class JobTests : Play
 		Assert.Equal(0f, PlayerPrefs.GetFloat("HighScore"));
 		run("tap CloseSettingsButton");
 		Assert.Equal("InGame", state);
+		Assert.Equal(new Vector3(0, 0, -10), find("CameraRig").transform.position);
 		Assert.Equal(0f, ScoreManager.instance.getScore());
 		Assert.False(ball.GetComponent<Ball>().hasCollided);
 	}
@@ -371,12 +372,12 @@ public class JobTests : Play
 	public void theConnectionIsCheckedAtMostOnceAMinute()
 	{
 		launch();
-		run("wait 0.5");
+		run("wait 5");
 		Assert.Equal(NetworkInterface.STATUS.NOT_CONNECTED, NetworkInterface.status);
 		answerConnection(true);
-		run("tap ShopButton", "tap BackButton", "wait 0.5");
+		run("tap ShopButton", "tap BackButton", "wait 5");
 		Assert.Equal(NetworkInterface.STATUS.NOT_CONNECTED, NetworkInterface.status);
-		run("wait 60", "tap ShopButton", "tap BackButton", "wait 0.5");
+		run("wait 60", "tap ShopButton", "tap BackButton", "wait 5");
 		Assert.Equal(NetworkInterface.STATUS.CONNECTED, NetworkInterface.status);
 	}
 

@@ -78,7 +78,11 @@ public abstract class Play : IDisposable
 	}
 
 	/// <summary>Writes the PlayerPrefs file the next launch loads: "int key value" lines, tab separated.</summary>
-	protected void seed(params string[] lines) { File.WriteAllText(prefsPath, string.Join("\n", lines).Replace(' ', '\t')); }
+	protected void seed(params string[] lines)
+	{
+		EngineHost.unload();
+		File.WriteAllText(prefsPath, string.Join("\n", lines).Replace(' ', '\t'));
+	}
 
 	protected void launch()
 	{
