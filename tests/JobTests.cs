@@ -71,6 +71,7 @@ public class JobTests : Play
 	{
 		startRun();
 		keepBouncing(1);
+		Assert.Equal(1f, Time.timeScale);
 		run("hit Wall");
 		Assert.True(ball.GetComponent<Ball>().dangerLevel > 0);
 		Assert.True(Time.timeScale < 1);

@@ -137,9 +137,11 @@ public class RuleTests : Play
 		startRun();
 		ball.rigidbody2D.velocity = new Vector2(-20, -5);
 		ball.transform.position = scene.mainCamera.ScreenToWorldPoint(new Vector3(100, 500, 0));
-		run("swipe 100 300 200 300", "hit SwipePlatform");
-		Assert.True(ball.rigidbody2D.velocity.x > 20);
-		Assert.Null(find("SwipePlatform(Clone)"));
+		run("swipe 100 300 200 300");
+		GameObject platform = find("SwipePlatform(Clone)");
+		run("hit SwipePlatform");
+		Assert.True(ball.rigidbody2D.velocity.x > 30);
+		Assert.False(platform == null || platform.activeSelf);
 	}
 
 	[Fact]
