@@ -16,7 +16,6 @@ namespace GooglePlayGames
 
 		/// <summary>Every achievement and score reported, in order.</summary>
 		public List<string> reported = new List<string>();
-		public bool authenticated { get; private set; }
 
 		public static void Activate() { Social.Active = Instance; }
 
@@ -24,7 +23,6 @@ namespace GooglePlayGames
 
 		public void Authenticate(Action<bool> callback)
 		{
-			authenticated = signedIn;
 			Console.WriteLine("games service: sign-in " + (signedIn ? "succeeded" : "failed"));
 			callback(signedIn);
 		}

@@ -8,7 +8,7 @@ using UnityEngine;
 
 namespace OnePF
 {
-	public enum OptionsVerifyMode { VERIFY_EVERYTHING, VERIFY_SKUS, VERIFY_ONLY_KNOWN }
+	public enum OptionsVerifyMode { VERIFY_EVERYTHING }
 
 	public class Options
 	{

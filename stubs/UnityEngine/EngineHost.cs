@@ -29,7 +29,7 @@ namespace UnityEngine
 		static List<GameObject> toDestroy = new List<GameObject>();
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
-		public static bool loaded { get; private set; }
+		static bool loaded;
 		/// <summary>Set by Application.Quit.</summary>
 		public static bool quit;
 		/// <summary>How many exceptions the scripts have thrown; each is printed, and the loop goes on.</summary>

@@ -44,7 +44,7 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return keysHeld.Contains(key); }
 	}
 
-	public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
+	public enum RuntimePlatform { LinuxPlayer, Android }
 
 	public static class Application
 	{
@@ -129,7 +129,6 @@ namespace UnityEngine
 		volatile bool done;
 		public bool isDone { get { return done; } }
 		public string error;
-		public string text;
 
 		public WWW(string url)
 		{
@@ -139,10 +138,7 @@ namespace UnityEngine
 				{
 					using (HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) })
 					using (HttpResponseMessage response = await client.GetAsync(url))
-					{
-						text = await response.Content.ReadAsStringAsync();
 						if (!response.IsSuccessStatusCode) error = (int)response.StatusCode + " " + response.ReasonPhrase;
-					}
 				}
 				catch (Exception e) { error = e.Message; }
 				done = true;
