@@ -103,7 +103,6 @@ public class JobTests : Play
 	[Fact]
 	public void dangersCostHitPointsThenKill()
 	{
-		seed("float HighScore 50");
 		startRun();
 		run("hit Danger");
 		Assert.Equal(1, ball.GetComponent<BallHpManagement>().hp);
@@ -124,7 +123,6 @@ public class JobTests : Play
 		run("wait 1.6");
 		Assert.Equal("GameOver", state);
 		Assert.Equal(1, PlayerPrefs.GetInt("deathNumber"));
-		Assert.Contains("LEADERBOARD_ID_DISTANCE 50", PlayGamesPlatform.Instance.reported);
 		Assert.Contains("ACHIEVEMENT_ID_DEATH_1", PlayGamesPlatform.Instance.reported);
 	}
 

@@ -55,6 +55,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects) go.destroyed = true;
 			objects.Clear(); components.Clear(); invokes.Clear(); routines.Clear(); nextFrame.Clear(); toDestroy.Clear();
 			loaded = false; quit = false; errors = 0;
+			Application.targetFrameRate = 0;
 			Time.reset();
 		}
 
