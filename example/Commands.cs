@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 /// <summary>
 /// The engine's part at run time: touches, swipes, contacts, the back key and time, from typed
@@ -23,6 +24,7 @@ public partial class GameScene
 		{
 			case "tap": return words.Length == 2 ? tap(words[1]) : "usage: tap NAME";
 			case "hit": return words.Length == 2 ? hit(words[1]) : "usage: hit NAME";
+			case "show": return words.Length == 2 ? show(words[1]) : "usage: show NAME";
 			case "swipe": return words.Length == 5 && numeric ? swipe(numbers) : "usage: swipe X1 Y1 X2 Y2";
 			case "wait":
 				if (words.Length != 2 || !numeric || numbers[0] < 0) return "usage: wait SECONDS";
@@ -34,7 +36,7 @@ public partial class GameScene
 				EngineHost.frame();
 				Input.keysHeld.Remove(KeyCode.Escape);
 				return "";
-			default: return "unknown command " + words[0] + " (tap, hit, swipe, wait, key, quit)";
+			default: return "unknown command " + words[0] + " (tap, hit, show, swipe, wait, key, quit)";
 		}
 	}
 
@@ -90,6 +92,8 @@ public partial class GameScene
 	/// </summary>
 	string hit(string name)
 	{
+		// With time stopped the engine steps no physics, so nothing can touch.
+		if (Time.timeScale == 0) return "time is stopped";
 		GameObject ball = CharacterManager.instance.inGameCurrentBallInstance;
 		if (ball == null || !ball.activeInHierarchy) return "no ball in play";
 		GameObject target = GameObject.Find(name) ?? GameObject.Find(name + "(Clone)");
@@ -131,6 +135,32 @@ public partial class GameScene
 		else velocity.y = Mathf.Sign(offset.y) * Mathf.Abs(velocity.y);
 		ball.rigidbody2D.velocity = velocity;
 	}
+
+	/// <summary>
+	/// Prints one line about the object, shown or hidden: its position, and what its text, sprite,
+	/// image, material and sound show; a disabled sprite or image is not drawn.
+	/// </summary>
+	string show(string name)
+	{
+		GameObject target = EngineHost.find(name) ?? EngineHost.find(name + "(Clone)");
+		if (target == null) return "nothing named " + name + " is shown";
+		string line = target.name + (target.activeInHierarchy ? " shown" : " hidden") + " at " + target.transform.position;
+		Text text = target.GetComponent<Text>();
+		if (text != null) line += " text=\"" + text.text + "\"";
+		SpriteRenderer renderer = target.GetComponent<SpriteRenderer>();
+		if (renderer != null) line += " sprite=" + nameOf(renderer.sprite) + (renderer.enabled ? "" : " (disabled)");
+		Image image = target.GetComponent<Image>();
+		if (image != null) line += " image=" + nameOf(image.sprite) + (image.enabled ? "" : " (disabled)");
+		MeshRenderer meshRenderer = target.GetComponent<MeshRenderer>();
+		if (meshRenderer != null) line += " material=" + nameOf(meshRenderer.material);
+		AudioSource audio = target.GetComponent<AudioSource>();
+		if (audio != null)
+			line += string.Format(CultureInfo.InvariantCulture, " clip={0} volume={1:0.##} pitch={2:0.##}", nameOf(audio.clip), audio.volume, audio.pitch);
+		Console.WriteLine(line);
+		return "";
+	}
+
+	static string nameOf(UnityEngine.Object art) { return art == null ? "-" : art.name; }
 
 	/// <summary>One line of what the game shows.</summary>
 	public string status()

@@ -47,6 +47,12 @@ namespace UnityEngine
 			return root;
 		}
 
+		/// <summary>The object in the scene with this name, shown or hidden: the newest shown one first, or null.</summary>
+		public static GameObject find(string name)
+		{
+			return GameObject.Find(name) ?? objects.FindLast(go => go.name == name);
+		}
+
 		/// <summary>Destroys the whole scene, so that a new one can be built.</summary>
 		public static void unload()
 		{
