@@ -418,7 +418,7 @@ public partial class GameScene
 		GameObject shopButton = make("ShopButton", ui, 6, -6);
 		add<ShopButton>(shopButton).targetSprite = sprite(shopButton, "shop");
 		GameObject newMarker = make("NewMarker", shopButton);
-		add<SpriteRenderer>(newMarker);
+		sprite(newMarker, "new");
 		add<NewButton>(newMarker).isOnButton = true;
 		GameObject[] serviceButtons = buildServiceButtons(ui);
 		add<AnchorScript>(serviceButtons[0]).position = new Vector2(0.9f, 0.1f);
@@ -611,7 +611,7 @@ public partial class GameScene
 		upgrade.powerPicto.level4Sprite = new Sprite(name + "Power4");
 
 		GameObject marker = make(name + "New", slot, 1, 1);
-		add<SpriteRenderer>(marker);
+		sprite(marker, "new");
 		add<NewButton>(marker).helmet = helmet;
 		GameObject highlightObject = make(name + "Highlight", slot);
 		HelmetHighlight highlight = add<HelmetHighlight>(highlightObject);
