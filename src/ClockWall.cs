@@ -10,11 +10,12 @@ public class ClockWall : MonoBehaviour {
     }
 
     void Update(){
-        // The motor reverses when the local y goes past either slider limit.
+        // Past either slider limit the motor turns back toward the other one; it keeps that way
+        // while still past it.
         if (transform.localPosition.y > slider.limits.max || transform.localPosition.y < slider.limits.min){
             motor = slider.motor;
             // JointMotor2D is a struct, so it is copied, changed and assigned back.
-            motor.motorSpeed = -slider.motor.motorSpeed;
+            motor.motorSpeed = transform.localPosition.y > slider.limits.max ? -Mathf.Abs(slider.motor.motorSpeed) : Mathf.Abs(slider.motor.motorSpeed);
 
             slider.motor = motor;
         }

@@ -159,7 +159,10 @@ public class JobTests : Play
 		Assert.Null(find("CannonSmoke(Clone)"));
 		Assert.NotNull(find("CannonFlash(Clone)"));
 		Assert.True(find("ClockWall").GetComponent<SliderJoint2D>().motor.motorSpeed < 0);
+		Transform wall = find("ClockWall").transform;
+		wall.localPosition = new Vector3(wall.localPosition.x, -3.5f, 0);
 		run("wait 1", "hit Ground", "hit ClockBounce");
+		Assert.InRange(wall.localPosition.y, -3f, 3f);
 		Rigidbody2D clock = find("ClockBounce").rigidbody2D;
 		Assert.Equal(4f, clock.velocity.y, 3);
 		run("hit ClockBounce");
