@@ -81,6 +81,9 @@ public class AchievementsManager : MonoBehaviour
     int antigravHelmetW4Cleared;
     int clearW4AllHelmetsUnlocked;
 
+    // The ids the games service has answered success for.
+    HashSet<string> reportedIds = new HashSet<string>();
+
     int frameNumber;
     /// <summary>
     /// The per-frame checks are spread over a cycle of 180 frames so each group runs once per
@@ -120,19 +123,26 @@ public class AchievementsManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Social.ReportProgress takes a callback. The result is only true here if the callback runs
-    /// before the method returns. When it does not, the flag stays 0 and the report is tried again
-    /// on a later check.
+    /// Social.ReportProgress answers through a callback, often after the method has returned. A
+    /// success saves the achievement's flag when it comes, and counts at once on a later check,
+    /// without a new report; until it comes, the report is tried again on a later check.
     /// </summary>
     bool incrementAchievementWithString(string id, float progress)
     {
-        bool success = false;
+        if (reportedIds.Contains(id))
+            return true;
         // A progress of 100 means the achievement is fully unlocked.
         Social.ReportProgress(id, progress, (bool s) => {
-            success = s;
+            if (s)
+            {
+                reportedIds.Add(id);
+                foreach (KeyValuePair<string, string> achievement in achievementsDictionary)
+                    if (achievement.Value == id)
+                        PlayerPrefs.SetInt(achievement.Key, 1);
+            }
         }
         );
-        return (success);
+        return reportedIds.Contains(id);
     }
 
     /// <summary>
@@ -429,7 +439,9 @@ public class AchievementsManager : MonoBehaviour
                         }
                     }
                 }
-                if (speedRunUnlocked == 0)
+                // The timer holds this run's time only while the run goes on; game over and the
+                // menus set it to 0.
+                if (speedRunUnlocked == 0 && runHasStarted)
                 {
                     if (runTimeInSeconds < referenceTimeInSeconds)
                     {
@@ -439,9 +451,9 @@ public class AchievementsManager : MonoBehaviour
                             speedRunUnlocked = 1;
                         }
                     }
-                    // The run timer resets only while the speedrun achievement is still locked.
-                    // Once it is unlocked, time keeps building.
-                    runTimeInSeconds = 0;
+                    // The timer is set past the limit and stopped, so later checks in this run,
+                    // after a pause too, do not unlock it.
+                    runTimeInSeconds = referenceTimeInSeconds;
                     runHasStarted = false;
                 }
                 break;
@@ -466,7 +478,7 @@ public class AchievementsManager : MonoBehaviour
                 }
             }
         }
-        else if (totemNumber >= 10)
+        if (totemNumber >= 10)
         {
             if (totem10Unlocked == 0)
             {
@@ -481,7 +493,7 @@ public class AchievementsManager : MonoBehaviour
                 }
             }
         }
-        else if (totemNumber >= 1)
+        if (totemNumber >= 1)
         {
             if (totem1Unlocked == 0)
             {
@@ -511,7 +523,7 @@ public class AchievementsManager : MonoBehaviour
                 }
             }
         }
-       else if (totalMoneyPickedUp >= 100000)
+       if (totalMoneyPickedUp >= 100000)
        {
             if (gold100KUnlocked == 0)
             {
@@ -522,7 +534,7 @@ public class AchievementsManager : MonoBehaviour
                 }
             }
         }
-        else if (totalMoneyPickedUp >= 10000)
+        if (totalMoneyPickedUp >= 10000)
         {
             if (gold10KUnlocked == 0)
             {
@@ -543,7 +555,7 @@ public class AchievementsManager : MonoBehaviour
        PlayerPrefs.SetInt("bounceNumber", PlayerPrefs.GetInt("bounceNumber") + runBounceNumber);
        runBounceNumber = 0;
        int totalBounceNumber = PlayerPrefs.GetInt("bounceNumber");
-       // As with distance, only the highest threshold reached is tried on each call.
+       // The saved total only rises, so each threshold reached is tried on its own.
        if (totalBounceNumber >= 1000000)
        {
             if (bounce1mUnlocked == 0)
@@ -555,7 +567,7 @@ public class AchievementsManager : MonoBehaviour
                 }
             }
         }
-        else if (totalBounceNumber >= 10000)
+        if (totalBounceNumber >= 10000)
         {
             if (bounce10000Unlocked == 0)
             {
@@ -566,7 +578,7 @@ public class AchievementsManager : MonoBehaviour
                 }
             }
         }
-        else if (totalBounceNumber >= 1000)
+        if (totalBounceNumber >= 1000)
         {
             if (bounce1000Unlocked == 0)
             {
@@ -577,7 +589,7 @@ public class AchievementsManager : MonoBehaviour
                 }
             }
         }
-        else if (totalBounceNumber >= 100)
+        if (totalBounceNumber >= 100)
         {
             if (bounce100Unlocked == 0)
             {
@@ -593,8 +605,8 @@ public class AchievementsManager : MonoBehaviour
     void manageDeathAchievements()
     {
         int deathNumber = PlayerPrefs.GetInt("deathNumber");
-        // Unlike the other groups, each threshold is tested on its own, so 150 deaths can unlock
-        // death100, death10 and death1 in one call.
+        // As with the totem, gold and bounce totals, each threshold is tested on its own, so 150
+        // deaths can unlock death100, death10 and death1 in one call.
         if (deathNumber >= 1000)
         {
             if (death1000Unlocked == 0)

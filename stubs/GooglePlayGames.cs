@@ -1,7 +1,8 @@
 // Stand-in for the games service (GooglePlayGames): Activate makes it the platform behind the
 // engine's Social. Sign-in answers signedIn (true unless a test's own call sets it false);
-// achievements and scores are kept in reported, printed, and answered with success; the UI calls
-// print what they would show.
+// achievements and scores are kept in reported, printed, and answered with success (an achievement
+// on the next frame, as the service's answers come after the call); the UI calls print what they
+// would show.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -31,7 +32,7 @@ namespace GooglePlayGames
 		{
 			reported.Add(achievementID);
 			Console.WriteLine("games service: achievement " + achievementID + " " + progress + "%");
-			callback(true);
+			EngineHost.later(() => callback(true));
 		}
 
 		public void ReportScore(long score, string board, Action<bool> callback)

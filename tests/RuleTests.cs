@@ -218,6 +218,25 @@ public class RuleTests : Play
 	}
 
 	[Fact]
+	public void onlyARunThatReachesWorldFiveInTimeEarnsTheSpeedrun()
+	{
+		startRun();
+		AchievementsManager.instance.runTimeInSeconds = 200;
+		ScoreManager.instance.setScore(700);
+		keepBouncing(9);
+		Assert.Equal(5, WorldManager.instance.actualCurrentWorldNumber);
+		run("tap PauseButton", "tap ResumeButton");
+		keepBouncing(5);
+		die();
+		run("wait 5");
+		Assert.DoesNotContain("ACHIEVEMENT_ID_SPEED_RUN", PlayGamesPlatform.Instance.reported);
+		run("tap ReplayButton", "hit Ground");
+		ScoreManager.instance.setScore(700);
+		keepBouncing(5);
+		Assert.Contains("ACHIEVEMENT_ID_SPEED_RUN", PlayGamesPlatform.Instance.reported);
+	}
+
+	[Fact]
 	public void signedOutNothingIsReported()
 	{
 		PlayGamesPlatform.signedIn = false;
