@@ -10,7 +10,7 @@ public class BuildNumberManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Shows the build label; for example, "12" is displayed as "v12".
-		buildNumber.GetComponent<Text>().text = "v"+AndroidBuildNumber.ToString();
+		buildNumber.GetComponent<Text>().text = "v"+(Application.platform == RuntimePlatform.IPhonePlayer ? iOSBuildNumber : AndroidBuildNumber).ToString();
 
 	}
 }

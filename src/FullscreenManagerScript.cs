@@ -17,8 +17,11 @@ public class FullscreenManagerScript : MonoBehaviour {
 		if (sdk_ver >= 19) {
 			AndroidJavaClass uiClass = new AndroidJavaClass("android.view.View");
 			AndroidJavaObject activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
-			AndroidJavaObject view = activity.Call<AndroidJavaObject>("findViewById", new AndroidJavaClass("android.R$id").GetStatic<int>("content"));
-			view.Call("setSystemUiVisibility", uiClass.GetStatic<int>("SYSTEM_UI_FLAG_LAYOUT_STABLE") | uiClass.GetStatic<int>("SYSTEM_UI_FLAG_LAYOUT_HIDE_NAVIGATION") | uiClass.GetStatic<int>("SYSTEM_UI_FLAG_LAYOUT_FULLSCREEN") | uiClass.GetStatic<int>("SYSTEM_UI_FLAG_HIDE_NAVIGATION") | uiClass.GetStatic<int>("SYSTEM_UI_FLAG_FULLSCREEN") | uiClass.GetStatic<int>("SYSTEM_UI_FLAG_IMMERSIVE_STICKY"));
+			// A view may only be changed from Android's UI thread, not the engine's.
+			activity.Call("runOnUiThread", new AndroidJavaRunnable(() => {
+				AndroidJavaObject view = activity.Call<AndroidJavaObject>("findViewById", new AndroidJavaClass("android.R$id").GetStatic<int>("content"));
+				view.Call("setSystemUiVisibility", uiClass.GetStatic<int>("SYSTEM_UI_FLAG_LAYOUT_STABLE") | uiClass.GetStatic<int>("SYSTEM_UI_FLAG_LAYOUT_HIDE_NAVIGATION") | uiClass.GetStatic<int>("SYSTEM_UI_FLAG_LAYOUT_FULLSCREEN") | uiClass.GetStatic<int>("SYSTEM_UI_FLAG_HIDE_NAVIGATION") | uiClass.GetStatic<int>("SYSTEM_UI_FLAG_FULLSCREEN") | uiClass.GetStatic<int>("SYSTEM_UI_FLAG_IMMERSIVE_STICKY"));
+			}));
 		}
 	}
 	

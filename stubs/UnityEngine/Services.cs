@@ -44,7 +44,7 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return keysHeld.Contains(key); }
 	}
 
-	public enum RuntimePlatform { LinuxPlayer, Android }
+	public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
 
 	public static class Application
 	{
@@ -160,4 +160,5 @@ namespace UnityEngine
 	{
 		public AndroidJavaClass(string className) : base(className) { }
 	}
+	public delegate void AndroidJavaRunnable();
 }
