@@ -120,6 +120,8 @@ public class Ball : MonoBehaviour {
             dangerLevel = getDangerLevel();
             if (dangerLevel > 0)
                 isInDanger = true;
+            else
+                isInDanger = false;
 
             if (oldIsInDanger != isInDanger) {
                 oldIsInDanger = isInDanger;

@@ -124,12 +124,14 @@ public class CameraScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// Returns position, size and speed tracking to their Awake values.
+    /// Returns position, size, speed tracking and the follow's damping velocity to their Awake
+    /// values.
     /// </summary>
     public void reset()
     {
         newSize = sizeIni;
         transform.parent.position = initialPos;
+        velocity = Vector3.zero;
         currentCamera.orthographicSize = sizeIni;
         oldPosition = 0;
         speed = 0;

@@ -17,6 +17,7 @@ public class SpawnedPlatformScript : MonoBehaviour
 
     public EdgeCollider2D edgeCollider;
     Camera currentCamera;
+    bool usedUp;
 
     void OnEnable()
     {
@@ -36,10 +37,11 @@ public class SpawnedPlatformScript : MonoBehaviour
 
     void OnCollisionEnter2D(Collision2D coll)
     {
-        // Both entering and leaving a contact consume the platform, reset the water bounce chain
-        // and give one platform back.
+        // A contact consumes the platform, resets the water bounce chain and gives one platform
+        // back, once: leaving that same contact does it no second time.
         if (coll.gameObject.CompareTag("Ball"))
         {
+            usedUp = true;
             Destroy(transform.parent.gameObject);
             coll.gameObject.GetComponent<Ball>().consecutiveWaterBounces = 0;
             player.increasePlatformsLeft(1);
@@ -48,7 +50,7 @@ public class SpawnedPlatformScript : MonoBehaviour
 
     void OnCollisionExit2D(Collision2D coll)
     {
-        if (coll.gameObject.CompareTag("Ball"))
+        if (coll.gameObject.CompareTag("Ball") && !usedUp)
         {
             Destroy(transform.parent.gameObject);
             coll.gameObject.GetComponent<Ball>().consecutiveWaterBounces = 0;

@@ -18,6 +18,8 @@ public class trailScript : MonoBehaviour{
     /// With no platforms left the trail time is 0, so no trail is drawn.
     /// </summary>
     void Update(){
+        if (trailRendererInstance == null)
+            return;
         if (platformManager.platformsLeft == 0){
             trailRendererInstance.GetComponent<TrailRenderer>().time = 0;
         }else{
@@ -37,8 +39,7 @@ public class trailScript : MonoBehaviour{
     }
 
     /// <summary>
-    /// After this, Update's GetComponent on the destroyed instance fails until activateTrail runs
-    /// again.
+    /// After this, Update leaves the trail alone until activateTrail runs again.
     /// </summary>
     public void desactivateTrail()
     {
