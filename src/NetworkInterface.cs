@@ -1,9 +1,5 @@
-using System;
 using System.Collections;
-using System.Security.Cryptography;
 using UnityEngine;
-using UnityEngine.SceneManagement;
-using Object = System.Object;
 
 /// <summary>
 /// Runs a connection test at most once every delayBetweenConnexion seconds and publishes the result

@@ -1,6 +1,6 @@
-// Stand-in for the engine's UI and event-system types (UnityEngine.UI, UnityEngine.EventSystems)
-// and the scene namespace: holders of what the scripts set, and the pointer handler interfaces
-// that the host calls for a touch.
+// Stand-in for the engine's UI and event-system types (UnityEngine.UI, UnityEngine.EventSystems):
+// holders of what the scripts set, and the pointer handler interfaces that the host calls for a
+// touch.
 namespace UnityEngine.UI
 {
 	public class Text : Behaviour
@@ -31,10 +31,4 @@ namespace UnityEngine.EventSystems
 	{
 		void OnPointerUp(PointerEventData eventData);
 	}
-}
-
-namespace UnityEngine.SceneManagement
-{
-	/// <summary>Named by NetworkInterface's using directive; the scripts call none of its members.</summary>
-	public static class SceneManager { }
 }
