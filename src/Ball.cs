@@ -145,7 +145,7 @@ public class Ball : MonoBehaviour {
 	void applyHelmetChanges()
 	{
 		Helmet bonusHelmet = HelmetManager.instance.currentHelmet;
-		rigidbody2D.gravityScale = (float)bonusHelmet.gravityScale;
+		rigidbody2D.gravityScale = bonusHelmet.gravityScale;
 		// Example: sizeIncrease 50 gives 1.5 times baseScale on both axes.
 		transform.localScale = new Vector3 (baseScale*(1+bonusHelmet.sizeIncrease/100f),baseScale*(1+bonusHelmet.sizeIncrease/100f),1);
 		// Only the target is recomputed here; critical_velocity_x keeps the value set when the

@@ -48,7 +48,7 @@ public class BallHpManagement : MonoBehaviour {
 			if (phasingTimeElapsed > phasingTime) {
 				phasingTimeElapsed = 0;
 				isInvulnerable = false;
-				(gameObject.GetComponent (typeof(BlinkManager)) as BlinkManager).stopBlink ();
+				GetComponent<BlinkManager>().stopBlink ();
 			}
 		}
 	}
@@ -85,7 +85,7 @@ public class BallHpManagement : MonoBehaviour {
 			if (hp <= 0) {
                 playDeathAnimation();
 			} else {
-				(gameObject.GetComponent (typeof(BlinkManager)) as BlinkManager).startBlink ();
+				GetComponent<BlinkManager>().startBlink ();
 			}
 
 		}
@@ -119,7 +119,7 @@ public class BallHpManagement : MonoBehaviour {
 			if (hp <= 0) {
                 playDeathAnimation();
 			} else {
-				(gameObject.GetComponent (typeof(BlinkManager)) as BlinkManager).startBlink ();
+				GetComponent<BlinkManager>().startBlink ();
 			}
 
 		}

@@ -30,7 +30,7 @@ public class ServicesManager : MonoBehaviour
 		{
 			if (servicesManagerInstance == null)
 			{
-				servicesManagerInstance = UnityEngine.Object.FindObjectOfType(typeof(ServicesManager)) as ServicesManager;
+				servicesManagerInstance = FindObjectOfType<ServicesManager>();
 			}
 			return servicesManagerInstance;
 		}

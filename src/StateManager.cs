@@ -44,7 +44,7 @@ public class StateManager : MonoBehaviour
 		{
 			if (StateManagerInstance == null)
 			{
-				StateManagerInstance = UnityEngine.Object.FindObjectOfType(typeof(StateManager)) as StateManager;
+				StateManagerInstance = FindObjectOfType<StateManager>();
 			}
 			return StateManagerInstance;
 		}
