@@ -16,10 +16,10 @@ public class ResizeHelmets : MonoBehaviour
     void resize()
     {
 
-        float wantedi = 1.5991735f;
-        float actual = (float)Screen.width / (float)Screen.height;
+        float wantedRatio = 1.5991735f;
+        float actual = (float)Screen.width / Screen.height;
 
-        float resultfl = (actual / wantedi);
+        float resultfl = (actual / wantedRatio);
         int resultinteger = (int)(resultfl * 100f);
         resultfl = (float)resultinteger / 100;
 

@@ -13,7 +13,7 @@ public class SpawnedPlatformScript : MonoBehaviour
 
     SwipeGesture swipeGesture;
 
-    PlatformsManager player;
+    PlatformsManager platformManager;
 
     public EdgeCollider2D edgeCollider;
     Camera currentCamera;
@@ -32,7 +32,7 @@ public class SpawnedPlatformScript : MonoBehaviour
         // The edge collider starts off each time the platform is enabled; it stays off until
         // turned on elsewhere.
         edgeCollider.enabled = false;
-        player = PlatformsManager.instance;
+        platformManager = PlatformsManager.instance;
     }
 
     void OnCollisionEnter2D(Collision2D coll)
@@ -44,7 +44,7 @@ public class SpawnedPlatformScript : MonoBehaviour
             usedUp = true;
             Destroy(transform.parent.gameObject);
             coll.gameObject.GetComponent<Ball>().consecutiveWaterBounces = 0;
-            player.increasePlatformsLeft(1);
+            platformManager.increasePlatformsLeft(1);
         }
     }
 
@@ -54,7 +54,7 @@ public class SpawnedPlatformScript : MonoBehaviour
         {
             Destroy(transform.parent.gameObject);
             coll.gameObject.GetComponent<Ball>().consecutiveWaterBounces = 0;
-            player.increasePlatformsLeft(1);
+            platformManager.increasePlatformsLeft(1);
         }
 	}
 

@@ -11,7 +11,7 @@ public class SwipeGesture : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 
     private Vector3 firstStartPosition;
 
-    private PlatformsManager player;
+    private PlatformsManager platformManager;
     private GameObject spawningPlatform;
 
     public GameObject platformToSpawn;
@@ -29,7 +29,7 @@ public class SwipeGesture : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
     }
 
 	void Awake(){
-        player = PlatformsManager.instance;
+        platformManager = PlatformsManager.instance;
         attachedCamera = gameObject.GetComponent<Camera>();
 	}
 
@@ -37,14 +37,14 @@ public class SwipeGesture : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
         // No platforms are drawn or moved while the game is paused.
         if (Time.timeScale > 0)
         {
-            if (!isSpawning && isPressed && player.platformsLeft > 0)
+            if (!isSpawning && isPressed && platformManager.platformsLeft > 0)
             {
                 startPosition = Input.mousePosition;
                 
-                Vector2 velocity = (Vector2) (startPosition - firstStartPosition);
+                Vector2 swipe = startPosition - firstStartPosition;
                 // A platform spawns only after the pointer has moved more than 10 pixels from the
                 // press point.
-                if (velocity.magnitude > 10){
+                if (swipe.magnitude > 10){
 
                     float distance = (startPosition - firstStartPosition).magnitude;
                     // The angle comes from asin of dy/distance, giving -90 to 90; leftward swipes
@@ -65,9 +65,9 @@ public class SwipeGesture : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 	                isSpawning = true;
 
 	                // One platform is used per swipe, as soon as it spawns.
-	                player.platformsLeft--;
+	                platformManager.platformsLeft--;
 
-                    player.listSpawnedPlatforms.Add(spawningPlatform);
+                    platformManager.listSpawnedPlatforms.Add(spawningPlatform);
                 }
 
 			}
