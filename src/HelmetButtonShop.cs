@@ -12,7 +12,7 @@ public class HelmetButtonShop : MonoBehaviour, IPointerDownHandler, IPointerUpHa
     public Sprite unknownButton;
 
     SpriteRenderer targetSprite;
-    Color tintedColor = new Color(.78431374f, .78431374f, .78431374f, 1);
+    Color tintedColor = new Color(200f/255f, 200f/255f, 200f/255f, 1);
     Color regularColor = new Color(1f, 1f, 1f, 1f);
 
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-public class UpgradeHelmetButton : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, IPointerUpHandler
+public class UpgradeHelmetButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {
     public Helmet helmet;
 
@@ -25,10 +25,7 @@ public class UpgradeHelmetButton : MonoBehaviour, IPointerDownHandler, IEventSys
 
     private SpriteRenderer targetSprite;
 
-    /// <summary>
-    /// 0.7843137 is 200/255, a light grey tint while the button is held.
-    /// </summary>
-    private Color tintedColor = new Color(0.7843137f, 0.7843137f, 0.7843137f, 1f);
+    private Color tintedColor = new Color(200f/255f, 200f/255f, 200f/255f, 1f);
 
     private Color regularColor = new Color(1f, 1f, 1f, 1f);
 
