@@ -63,8 +63,7 @@ public class CameraScript : MonoBehaviour {
         screenWidthInPoints = cameraHeight * currentCamera.aspect;
 
         // The ball is kept a third of a screen width left of center, leaving room ahead of it.
-        float newOffset = screenWidthInPoints * 1f/3f;
-        xOffsetCamera = newOffset;
+        xOffsetCamera = screenWidthInPoints * 1f/3f;
 
         Vector3 screenPoint = currentCamera.WorldToViewportPoint(ball.transform.position);
         // World offset from the screen center to the ball at the ball's depth.
